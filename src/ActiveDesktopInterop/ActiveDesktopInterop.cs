@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace ActiveDesktopInterop {
 	/// <summary>
@@ -185,5 +186,137 @@ namespace ActiveDesktopInterop {
 		/// Turns on dynamic refreshing
 		/// </summary>
 		DYNAMICREFRESH = 0x00000020
+	}
+
+	/// <summary>
+	/// How the wallpaper is laid out on the desktop
+	/// </summary>
+	internal enum WPSTYLE : int {
+		/// <summary>
+		/// Centred
+		/// </summary>
+		CENTER = 0,
+		/// <summary>
+		/// Tiled
+		/// </summary>
+		TILE = 1,
+		/// <summary>
+		/// Stretched to the desktop
+		/// </summary>
+		STRETCH = 2
+	}
+
+	/// <summary>
+	/// Type of a desktop component
+	/// </summary>
+	internal enum COMP_TYPE : int {
+		/// <summary>
+		/// HTML document
+		/// </summary>
+		HTMLDOC = 0,
+		/// <summary>
+		/// Picture
+		/// </summary>
+		PICTURE,
+		/// <summary>
+		/// Web site
+		/// </summary>
+		WEBSITE,
+		/// <summary>
+		/// Control
+		/// </summary>
+		CONTROL,
+		/// <summary>
+		/// HTML from the clipboard
+		/// </summary>
+		CFHTML
+	}
+
+	/// <summary>
+	/// Position and size of a component
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	internal struct COMPPOS {
+		/// <summary>
+		/// Size of the structure
+		/// </summary>
+		public int dwSize;
+		/// <summary>
+		/// Left
+		/// </summary>
+		public int iLeft;
+		/// <summary>
+		/// Top
+		/// </summary>
+		public int iTop;
+		/// <summary>
+		/// Width
+		/// </summary>
+		public int dwWidth;
+		/// <summary>
+		/// Height
+		/// </summary>
+		public int dwHeight;
+		/// <summary>
+		/// Z order
+		/// </summary>
+		public int izIndex;
+		/// <summary>
+		/// Can the component be resized?
+		/// </summary>
+		[MarshalAs(UnmanagedType.Bool)]
+		public bool fCanResize;
+		/// <summary>
+		/// Can the component be resized horizontally?
+		/// </summary>
+		[MarshalAs(UnmanagedType.Bool)]
+		public bool fCanResizeX;
+		/// <summary>
+		/// Can the component be resized vertically?
+		/// </summary>
+		[MarshalAs(UnmanagedType.Bool)]
+		public bool fCanResizeY;
+		/// <summary>
+		/// Preferred left, as a percent of the screen
+		/// </summary>
+		public int iPreferredLeftPercent;
+		/// <summary>
+		/// Preferred top, as a percent of the screen
+		/// </summary>
+		public int iPreferredTopPercent;
+	}
+
+	/// <summary>
+	/// The shell's Active Desktop, called by slot, so the methods stand in Windows' order
+	/// </summary>
+	[ComImport, Guid("F490EB00-1240-11D1-9888-006097DEACF9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	internal interface IActiveDesktop {
+		/// <summary>
+		/// Applies the changes made through this object
+		/// </summary>
+		void ApplyChanges(AD_APPLY dwFlags);
+		/// <summary>
+		/// Gets the current wallpaper path
+		/// </summary>
+		void GetWallpaper([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pwszWallpaper, int cchWallpaper, int dwReserved);
+		/// <summary>
+		/// Sets the wallpaper path
+		/// </summary>
+		void SetWallpaper([MarshalAs(UnmanagedType.LPWStr)] string pwszWallpaper, int dwReserved);
+		/// <summary>
+		/// Gets the wallpaper options
+		/// </summary>
+		void GetWallpaperOptions(ref WALLPAPEROPT pwpo, int dwReserved);
+		/// <summary>
+		/// Sets the wallpaper options
+		/// </summary>
+		void SetWallpaperOptions(ref WALLPAPEROPT pwpo, int dwReserved);
+	}
+
+	/// <summary>
+	/// The shell's Active Desktop object
+	/// </summary>
+	[ComImport, Guid("75048700-EF1F-11D0-9888-006097DEACF9")]
+	internal class ActiveDesktop {
 	}
 }

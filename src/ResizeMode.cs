@@ -1,0 +1,11 @@
+namespace WallpaperMagica
+{
+    /// <summary>
+    /// Interpolation used when pictures are scaled.
+    /// </summary>
+    public enum ResizeMode
+    {
+        Bicubic,
+        Bilinear
+    }
+}
