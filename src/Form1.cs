@@ -188,17 +188,21 @@ namespace WallpaperMagica
 					if (uxPathsGrid.Columns[e.ColumnIndex].Name == "uxDeleteCell")
 					{
 						// Delete
+						DetachPathsGrid();
 						if (_pathGridBindingList.Count >= e.RowIndex + 1)
 						{
 							_pathGridBindingList.RemoveAt(e.RowIndex);
 						}
+						uxPathsGrid.DataSource = _pathGridBindingList;
 					}
 					else if (uxPathsGrid.Columns[e.ColumnIndex].Name == "uxBrowseCell")
 					{
 						// Browse
 						var cellValue = uxPathsGrid.Rows[e.RowIndex].Cells["uxPathCell"].Value;
 						if (cellValue != null) uxFolderBrowserDialog.SelectedPath = cellValue.ToString();
-						if (uxFolderBrowserDialog.ShowDialog() == DialogResult.OK)
+						var chosen = uxFolderBrowserDialog.ShowDialog() == DialogResult.OK;
+						DetachPathsGrid();
+						if (chosen)
 						{
 							var newPath = uxFolderBrowserDialog.SelectedPath;
 							// Browsing an existing row removes it and appends the new path, so the
@@ -213,12 +217,31 @@ namespace WallpaperMagica
 								_pathGridBindingList.Add(new PathGridData { Value = newPath });
 							}
 						}
+						uxPathsGrid.DataSource = _pathGridBindingList;
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				Log(ex.ToString());
+			}
+		}
+
+		/// <summary>
+		/// Unbinds the folder grid so that the list can change without Mono's grid adding to it,
+		/// until DataSource is set again. That grid adds an empty item each time its new row is entered and keeps it: the pending
+		/// one is cancelled while still bound, and any left are dropped.
+		/// </summary>
+		private void DetachPathsGrid()
+		{
+			_pathGridBindingList.CancelNew(_pathGridBindingList.Count - 1);
+			uxPathsGrid.DataSource = null;
+			for (var i = _pathGridBindingList.Count - 1; i >= 0; i--)
+			{
+				if (_pathGridBindingList[i].Value == null)
+				{
+					_pathGridBindingList.RemoveAt(i);
+				}
 			}
 		}
 
@@ -773,6 +796,7 @@ namespace WallpaperMagica
 				_interval = !string.IsNullOrEmpty(_settings.Interval) ? TimeSpan.Parse(_settings.Interval) : TimeSpan.Zero;
 				Interval = _interval;
 
+				DetachPathsGrid();
 				_pathGridBindingList.Clear();
 				if (_settings.FolderPaths != null)
 				{
@@ -781,6 +805,7 @@ namespace WallpaperMagica
 						_pathGridBindingList.Add(new PathGridData { Value = folderPath });
 					}
 				}
+				uxPathsGrid.DataSource = _pathGridBindingList;
 				RandomizeImageOrder = _settings.RandomizeImageOrder;
 				uxFileFilter.Text = _settings.FileFilter;
 				ChangeMode = (ChangeMode)Enum.Parse(typeof(ChangeMode), _settings.ChangeMode);
@@ -915,6 +940,7 @@ namespace WallpaperMagica
 		private void SaveSettings(bool pathIsChanging)
 		{
 			// Save settings
+			DetachPathsGrid();
 			_settings.FolderPaths = _pathGridBindingList.Distinct().Select(x => x.Value.Trim()).ToList();
 			_settings.FileFilter = uxFileFilter.Text;
 			_settings.RandomizeImageOrder = RandomizeImageOrder;
