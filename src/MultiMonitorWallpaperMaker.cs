@@ -1110,7 +1110,7 @@ namespace WallpaperMagica
             }
             else if (_imagesNeedLoading)
             {
-                string newestScreen = _screenLastChanged.Where(x => _loadedImages.ContainsKey(x.Key)).OrderBy(x => x.Value).Select(x => x.Key).FirstOrDefault();
+                string newestScreen = _screenLastChanged.Where(x => _loadedImages.ContainsKey(x.Key)).OrderByDescending(x => x.Value).Select(x => x.Key).FirstOrDefault();
 
                 if (!string.IsNullOrEmpty(newestScreen))
                 {

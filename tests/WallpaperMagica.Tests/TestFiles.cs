@@ -6,7 +6,7 @@ using System.IO;
 namespace WallpaperMagica.Tests
 {
     /// <summary>
-    /// Makes a folder of its own for a test, and solid pictures in it.
+    /// Makes a folder of its own for a test, and pictures in it.
     /// </summary>
     internal static class TestFiles
     {
@@ -21,25 +21,40 @@ namespace WallpaperMagica.Tests
         }
 
         /// <summary>
-        /// Writes a PNG of one colour, optionally with a band of another colour on its left.
+        /// Writes a PNG of one colour.
         /// </summary>
-        public static string Picture(string folder, string name, int width, int height, Color color, Color? leftBand = null, int bandWidth = 0)
+        public static string Picture(string folder, string name, int width, int height, Color color)
+        {
+            return Picture(folder, name, width, height, (x, y) => color);
+        }
+
+        /// <summary>
+        /// Writes a PNG whose pixels the function gives.
+        /// </summary>
+        public static string Picture(string folder, string name, int width, int height, Func<int, int, Color> pixel)
         {
             var path = Path.Combine(folder, name);
             using (var bmp = new Bitmap(width, height))
-            using (var g = Graphics.FromImage(bmp))
             {
-                g.Clear(color);
-                if (leftBand != null)
+                for (var x = 0; x < width; x++)
                 {
-                    using (var brush = new SolidBrush(leftBand.Value))
+                    for (var y = 0; y < height; y++)
                     {
-                        g.FillRectangle(brush, 0, 0, bandWidth, height);
+                        bmp.SetPixel(x, y, pixel(x, y));
                     }
                 }
                 bmp.Save(path, ImageFormat.Png);
             }
             return path;
+        }
+
+        /// <summary>
+        /// A colour that differs strongly from its neighbours along x and y, so that no edge made
+        /// of it is solid; its red stays 0.
+        /// </summary>
+        public static Color Noise(int x, int y)
+        {
+            return Color.FromArgb(0, (x * 97 + y * 61) % 256, (x * 53 + y * 149) % 256);
         }
     }
 }
