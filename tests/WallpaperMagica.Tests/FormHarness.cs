@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -41,7 +44,7 @@ namespace WallpaperMagica.Tests
 
         public string ConfigPath => Path.Combine(DataFolder, "config.xml");
 
-        public string WallpaperPath => Path.Combine(DataFolder, "currentWallpaper.png");
+        public string WallpaperPath => Form.FullCurrentImagePath;
 
         /// <summary>
         /// The settings as config.xml holds them now.
@@ -74,7 +77,38 @@ namespace WallpaperMagica.Tests
         public void Call(string method, params object[] args)
         {
             typeof(Form1).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args);
-            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The picture config.xml says each screen shows.
+        /// </summary>
+        public Dictionary<string, string> Shown()
+        {
+            return Saved.LoadedImages.ToDictionary(i => i.Screen, i => i.Path);
+        }
+
+        /// <summary>
+        /// The colour of the saved wallpaper at a point.
+        /// </summary>
+        public Color WallpaperPixel(int x, int y)
+        {
+            using (var bmp = new Bitmap(new MemoryStream(File.ReadAllBytes(WallpaperPath))))
+            {
+                return bmp.GetPixel(x, y);
+            }
+        }
+
+        /// <summary>
+        /// Handles the window's messages until the condition holds, three seconds at most.
+        /// </summary>
+        public bool PumpUntil(Func<bool> condition)
+        {
+            for (var i = 0; i < 60 && !condition(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return condition();
         }
 
         public void Dispose()
