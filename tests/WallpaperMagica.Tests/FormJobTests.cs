@@ -234,6 +234,7 @@ namespace WallpaperMagica.Tests
         [Theory]
         [InlineData(-60, 60, true)]
         [InlineData(-60, -120, true)]
+        [InlineData(120, 60, true)]
         [InlineData(60, 120, false)]
         public void TheNightModeWindowTurnsItOnFromItsStart(int startMinutes, int endMinutes, bool on)
         {
