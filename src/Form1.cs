@@ -228,9 +228,10 @@ namespace WallpaperMagica
 		}
 
 		/// <summary>
-		/// Unbinds the folder grid so that the list can change without Mono's grid adding to it,
-		/// until DataSource is set again. That grid adds an empty item each time its new row is entered and keeps it: the pending
-		/// one is cancelled while still bound, and any left are dropped.
+		/// Unbinds the folder grid until DataSource is set again, so that the list can change
+		/// without Mono's grid adding to it. That grid adds an empty item each time its new row is
+		/// entered and keeps it: the pending one is cancelled while still bound, and any left are
+		/// dropped.
 		/// </summary>
 		private void DetachPathsGrid()
 		{
@@ -940,6 +941,7 @@ namespace WallpaperMagica
 		private void SaveSettings(bool pathIsChanging)
 		{
 			// Save settings
+			// The LoadSettings that follows binds the folder grid again.
 			DetachPathsGrid();
 			_settings.FolderPaths = _pathGridBindingList.Distinct().Select(x => x.Value.Trim()).ToList();
 			_settings.FileFilter = uxFileFilter.Text;
