@@ -257,14 +257,14 @@ namespace WallpaperMagica.Tests
             var now = DateTime.Now;
             using (var h = Resumed(FormHarness.TwoScreens, s =>
             {
-                s.NightModeStartTime = now.AddMinutes(-120).ToString("h:mm tt");
-                s.NightModeEndTime = now.AddMinutes(-60).ToString("h:mm tt");
+                s.NightModeStartTime = now.AddMinutes(-3).ToString("h:mm tt");
+                s.NightModeEndTime = now.AddMinutes(-1).ToString("h:mm tt");
             }))
             {
                 var nightMode = h.Field<CheckBox>("uxNightModeButton");
                 nightMode.Checked = true;
-                // As if it had been turned on inside the window, before its end.
-                typeof(Form1).GetField("_lastNightModeChange", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(h.Form, (DateTime?)now.AddMinutes(-90));
+                // As if it had been turned on inside the window, before its end a minute ago.
+                typeof(Form1).GetField("_lastNightModeChange", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(h.Form, (DateTime?)now.AddSeconds(-150));
 
                 Tick(h);
 
