@@ -37,7 +37,7 @@ namespace WallpaperMagica.Tests
 
             using (var h = new FormHarness(s => { s.FolderPaths.Add(red); s.FolderPaths.Add(blue); s.ChangeMode = "All"; }))
             {
-                h.Field<TabControl>("uxTabs").SelectedTab = h.Field<TabPage>("uxSettingsTab");
+                h.SelectSettingsTab();
                 var grid = h.Field<DataGridView>("uxPathsGrid");
                 var redRow = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["uxPathCell"].Value == red).Index;
                 typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)

@@ -71,6 +71,14 @@ namespace WallpaperMagica.Tests
         }
 
         /// <summary>
+        /// Opens the Settings tab, as a user does before using the controls on it.
+        /// </summary>
+        public void SelectSettingsTab()
+        {
+            Field<TabControl>("uxTabs").SelectedTab = Field<TabPage>("uxSettingsTab");
+        }
+
+        /// <summary>
         /// Calls a handler or method of the form that no click can reach without a dialog or a
         /// message loop.
         /// </summary>

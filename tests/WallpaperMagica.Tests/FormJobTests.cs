@@ -53,11 +53,6 @@ namespace WallpaperMagica.Tests
             return Colors[int.Parse(Path.GetFileNameWithoutExtension(path).Substring(1))];
         }
 
-        private static void SelectSettingsTab(FormHarness h)
-        {
-            h.Field<TabControl>("uxTabs").SelectedTab = h.Field<TabPage>("uxSettingsTab");
-        }
-
         private static string[] Changed(Dictionary<string, string> before, Dictionary<string, string> after)
         {
             return after.Where(p => before[p.Key] != p.Value).Select(p => p.Key).OrderBy(k => k).ToArray();
@@ -131,7 +126,7 @@ namespace WallpaperMagica.Tests
         {
             using (var h = Resumed(FormHarness.TwoScreens))
             {
-                SelectSettingsTab(h);
+                h.SelectSettingsTab();
                 h.Field<ComboBox>("uxChangeMode").Text = "All";
                 h.Field<NumericUpDown>("uxMaxZoom").Value = 200;
                 h.Field<TextBox>("uxInterval").Text = "00:01:00";
@@ -160,7 +155,7 @@ namespace WallpaperMagica.Tests
         {
             using (var h = Resumed(FormHarness.TwoScreens, s => { s.ChangeMode = "Index"; s.MaxZoom = 2M; s.Interval = "00:01:00"; }))
             {
-                SelectSettingsTab(h);
+                h.SelectSettingsTab();
                 var changeMode = h.Field<ComboBox>("uxChangeMode");
                 var maxZoom = h.Field<NumericUpDown>("uxMaxZoom");
                 changeMode.Text = "All";
