@@ -349,7 +349,7 @@ namespace WallpaperMagica
 		{
 			try
 			{
-				if (EnableSlideshow)
+				if (EnableSlideshow && Interval > TimeSpan.Zero)
 				{
 					_timeRemaining = _timeRemaining.Subtract(TimeSpan.FromSeconds(1d));
 

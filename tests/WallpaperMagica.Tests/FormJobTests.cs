@@ -194,6 +194,19 @@ namespace WallpaperMagica.Tests
         }
 
         [Fact]
+        public void AZeroIntervalKeepsTheTicksFromChangingTheWallpaper()
+        {
+            using (var h = Resumed(FormHarness.TwoScreens, s => s.Interval = "00:00:00"))
+            {
+                var before = h.Shown();
+                Tick(h);
+                Tick(h);
+                Tick(h);
+                Assert.Equal(before, h.Shown());
+            }
+        }
+
+        [Fact]
         public void TheSlideshowButtonAndTrayItemTurnItOffAndOnAndSaveIt()
         {
             using (var h = Resumed(FormHarness.TwoScreens, s => s.Interval = "00:00:01"))
