@@ -165,6 +165,8 @@ namespace WallpaperMagica
 		{
 			try
 			{
+				// Hidden first: Mono may not end the process while the tray icon is still shown.
+				uxNotifyIcon.Visible = false;
 				// Unhooked because SystemEvents holds static references that would otherwise keep
 				// the form alive.
 				SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
