@@ -769,9 +769,9 @@ namespace WallpaperMagica
                             _logger.Log("Screen " + updateScrenKey + " Background " + imageAnalysis.BackgroundColor.ToString());
                         }
 
-                        g.InterpolationMode = InterpolationMode.HighQualityBilinear;
-                        // TileFlipXY mirrors pixels at the image border, so bilinear scaling does
-                        // not blend the edges with transparent black.
+                        g.InterpolationMode = ResizeMode == ResizeMode.Bicubic ? InterpolationMode.HighQualityBicubic : InterpolationMode.HighQualityBilinear;
+                        // TileFlipXY mirrors pixels at the image border, so the scaling does not
+                        // blend the edges with transparent black.
                         g.DrawImage(image, pos.Position, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, wrapMode);
                     }
 
