@@ -499,7 +499,7 @@ namespace WallpaperMagica
                                 // screen gets a fresh one below.
                                 image = null;
                                 imageAnalysis = null;
-                                positions = new List<ImageDestinationDescriptor>();
+                                positions = null;
                             }
                         }
                     }

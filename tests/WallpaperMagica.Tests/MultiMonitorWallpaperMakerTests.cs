@@ -153,6 +153,14 @@ namespace WallpaperMagica.Tests
             Assert.Equal(new Size(80, 50), Fit(m => { m.MaxZoom = 2M; m.SkipSmallImages = false; }));
             var error = Assert.Throws<InvalidOperationException>(() => Fit(m => m.MaxZoom = 2M));
             Assert.Equal("Image path does not contain any usable image files.", error.Message);
+
+            // Once the shown picture is too small, a refresh puts one from the queue in its place.
+            var maker = NewMaker(OneScreen);
+            maker.EnableSpanning = false;
+            maker.GetNextWallpaper(false);
+            TestFiles.Picture(_folder, "big.png", 160, 100, Color.Red);
+            maker.MaxZoom = 2M;
+            Assert.Equal(Color.Red.ToArgb(), Argb(maker.GetNextWallpaper(true), 80, 50));
         }
 
         [Fact]
