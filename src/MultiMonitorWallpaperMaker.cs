@@ -1144,7 +1144,10 @@ namespace WallpaperMagica
                     }
                     else
                     {
+                        // The resume point is the last file or is gone: the empty queue is
+                        // refilled from the first file, so it is not "no usable images" either.
                         filePaths = new List<string>();
+                        _currentQueueHasUsableImages = true;
                     }
                 }
             }

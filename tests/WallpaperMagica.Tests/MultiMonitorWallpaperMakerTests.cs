@@ -246,6 +246,12 @@ namespace WallpaperMagica.Tests
             var shown = maker.LoadedImagePaths.ToDictionary(i => i.Screen, i => i.Path);
             Assert.Equal(order[1], shown["0"]);
             Assert.Equal(order[0], shown["1"]);
+
+            // After the last file, a change of every screen starts again from the first.
+            var all = NewMaker(TwoScreens);
+            all.LoadedImagePaths = new List<LoadedImage> { new LoadedImage { Screen = "0", Path = order[4], LastChanged = DateTime.Now } };
+            all.GetNextWallpaper(false);
+            Assert.Equal(new[] { order[0], order[1] }, all.LoadedImagePaths.OrderBy(i => i.Screen).Select(i => i.Path));
         }
     }
 }
