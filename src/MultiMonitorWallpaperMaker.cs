@@ -446,11 +446,10 @@ namespace WallpaperMagica
                                                     }
                                                 }
 
-                                                // Disposes the old bitmap only when no other entry
-                                                // still references it; the LINQ test finds such a
-                                                // reference even in this entry, so the old bitmap
-                                                // stays.
-                                                if (_loadedImages.ContainsKey(positionScreenKey) && _loadedImages[positionScreenKey].Image != null && _loadedImages.Values.Where(x => x.Image == _loadedImages[positionScreenKey].Image).FirstOrDefault() == null)
+                                                // Disposes the old bitmap unless it is the one
+                                                // placed here or another entry still references
+                                                // it.
+                                                if (_loadedImages.ContainsKey(positionScreenKey) && _loadedImages[positionScreenKey] != imageAnalysis && _loadedImages[positionScreenKey].Image != null && _loadedImages.Values.Where(x => x.Image == _loadedImages[positionScreenKey].Image).Count() == 1)
                                                 {
                                                     _loadedImages[positionScreenKey].Image.Dispose();
                                                     _loadedImages[positionScreenKey].Image = null;
@@ -564,7 +563,7 @@ namespace WallpaperMagica
                                                                 }
                                                             }
 
-                                                            if (_loadedImages.ContainsKey(positionScreenKey) && _loadedImages[positionScreenKey].Image != null && _loadedImages.Values.Where(x => x.Image == _loadedImages[positionScreenKey].Image).FirstOrDefault() == null)
+                                                            if (_loadedImages.ContainsKey(positionScreenKey) && _loadedImages[positionScreenKey] != imageAnalysis && _loadedImages[positionScreenKey].Image != null && _loadedImages.Values.Where(x => x.Image == _loadedImages[positionScreenKey].Image).Count() == 1)
                                                             {
                                                                 _loadedImages[positionScreenKey].Image.Dispose();
                                                                 _loadedImages[positionScreenKey].Image = null;
@@ -641,9 +640,9 @@ namespace WallpaperMagica
                             }
                         }
 
-                        // Releases the screen's previous bitmap unless another entry still uses
-                        // it.
-                        if (_loadedImages.ContainsKey(screenToUpdate) && _loadedImages[screenToUpdate].Image != null && _loadedImages.Values.Where(x => x.Image == _loadedImages[screenToUpdate].Image).FirstOrDefault() == null)
+                        // Releases the screen's previous bitmap unless it is the one placed here
+                        // or another entry still uses it.
+                        if (_loadedImages.ContainsKey(screenToUpdate) && _loadedImages[screenToUpdate] != imageAnalysis && _loadedImages[screenToUpdate].Image != null && _loadedImages.Values.Where(x => x.Image == _loadedImages[screenToUpdate].Image).Count() == 1)
                         {
                             _loadedImages[screenToUpdate].Image.Dispose();
                             _loadedImages[screenToUpdate].Image = null;

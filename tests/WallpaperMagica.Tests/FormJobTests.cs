@@ -72,7 +72,11 @@ namespace WallpaperMagica.Tests
             using (var h = Resumed(ThreeScreens, s => s.ChangeMode = mode))
             {
                 var before = h.Shown();
+                var images = (Dictionary<string, ImageAnalysis>)typeof(MultiMonitorWallpaperMaker).GetField("_loadedImages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(h.Field<MultiMonitorWallpaperMaker>("_desktopMaker"));
+                var replaced = images[first].Image;
                 h.Field<Button>("uxNext").PerformClick();
+                // The bitmap of the picture that the change replaced is released.
+                Assert.Throws<ArgumentException>(() => replaced.Width);
                 var afterFirst = h.Shown();
                 h.Field<ToolStripMenuItem>("uxNotifyIconMenuNext").PerformClick();
 

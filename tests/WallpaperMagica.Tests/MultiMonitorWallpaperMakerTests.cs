@@ -107,6 +107,15 @@ namespace WallpaperMagica.Tests
             var notSpanning = NewMaker(TwoScreens);
             notSpanning.EnableSpanCropping = false;
             Assert.Equal(Color.Red.ToArgb(), Argb(notSpanning.GetNextWallpaper(false), 200, 50));
+
+            // Turned on once the picture is shown on each screen alone, spanning takes effect on
+            // the refresh after the settings are applied again, as Save does.
+            var later = NewMaker(TwoScreens);
+            later.EnableSpanning = false;
+            later.GetNextWallpaper(false);
+            later.EnableSpanning = true;
+            later.LoadedImagePaths = later.LoadedImagePaths;
+            Assert.Equal(Color.Blue.ToArgb(), Argb(later.GetNextWallpaper(true), 200, 50));
         }
 
         [Fact]
