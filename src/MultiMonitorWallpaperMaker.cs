@@ -399,12 +399,21 @@ namespace WallpaperMagica
 
                                 imageAnalysis = _imageAnalyzer.Analyze(image);
                                 imageAnalysis.ImagePath = imagePath;
+                                // As for a queued image, the loaded file is released and the
+                                // analysis keeps the copy that is drawn.
+                                image.Dispose();
+                                image = imageAnalysis.Image;
+                                _loadedImages[screenToUpdate] = imageAnalysis;
 
                                 _logger.Log("Reloaded {0}", imagePath);
                             }
                             catch (FileNotFoundException ex)
                             {
                                 _logger.Log("File not found: {0}", ex.Message);
+                            }
+                            catch (Exception ex)
+                            {
+                                _logger.Log("Error loading image {0}", imagePath);
                             }
                         }
                         else
