@@ -1033,6 +1033,7 @@ namespace WallpaperMagica
 			try
 			{
 				var combinedImage = _desktopMaker.GetNextWallpaper(refreshOnly);
+				var desktopImage = combinedImage;
 
 				// Dim wallpaper
 				if (EnableNightMode)
@@ -1112,7 +1113,8 @@ namespace WallpaperMagica
 				}
 				combinedImage.Save(FullCurrentImagePath, imageFormat);
 				// The preview keeps this bitmap. When night mode is on, the preview shows the
-				// dimmed copy.
+				// dimmed copy; the one shown before is released, but never the maker's own bitmap.
+				if (_picture != null && _picture != desktopImage) _picture.Dispose();
 				_picture = combinedImage;
 				uxCurrentImage.Refresh();
 

@@ -76,6 +76,7 @@ namespace WallpaperMagica
                     gfx.InterpolationMode = InterpolationMode.HighQualityBilinear;
                     gfx.DrawImage(bmp, new Rectangle(0, 0, leftRightSize, 1), 0, bmp.Height - 1, bmp.Width, 1, GraphicsUnit.Pixel, imgAttr);
                 }
+                imgAttr.Dispose();
                 var left = new ColorRangeCollection(ColorThreshold);
                 var top = new ColorRangeCollection(ColorThreshold);
                 var right = new ColorRangeCollection(ColorThreshold);

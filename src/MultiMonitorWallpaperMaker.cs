@@ -628,6 +628,7 @@ namespace WallpaperMagica
                                         }
                                         catch (ImageTooSmallException ex)
                                         {
+                                            image.Dispose();
                                             image = null;
                                         }
                                     }
@@ -785,6 +786,8 @@ namespace WallpaperMagica
 
                     screensToUpdate.Remove(screenToUpdate);
                 }
+
+                wrapMode.Dispose();
             }
 
             // Releases every bitmap after drawing; paths are kept so images can be reloaded from

@@ -303,6 +303,7 @@ namespace WallpaperMagica
             // reads tile mode. The Active Desktop path uses TILE as well.
             keyW.SetValue(@"WallpaperStyle", (1).ToString());
             keyW.SetValue(@"TileWallpaper", (1).ToString());
+            keyW.Close();
             // SPIF_UPDATEINIFILE stores the setting in the user profile, and SPIF_SENDCHANGE
             // broadcasts WM_SETTINGCHANGE.
             SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, fullImagePath, SPIF_UPDATEINIFILE | SPIF_SENDCHANGE);
