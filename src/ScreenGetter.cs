@@ -50,7 +50,7 @@ namespace WallpaperMagica
             public int dmPanningHeight;
         }
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        [DllImport("user32.dll", CharSet = CharSet.Ansi)]
         static extern bool EnumDisplaySettings(string deviceName, int modeNum, ref DEVMODE devMode);
 
         internal ScreenGetter(Logger logger)
