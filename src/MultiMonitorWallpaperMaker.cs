@@ -261,7 +261,7 @@ namespace WallpaperMagica
                 GetNextWallpaper(true);
             }
 
-            if (_imagePathQueue == null)
+            if (ImagePaths == null)
             {
                 throw new ArgumentException("Image path must be specified.");
             }
