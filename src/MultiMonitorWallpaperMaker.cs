@@ -192,7 +192,7 @@ namespace WallpaperMagica
 
                     _imagesNeedLoading = value.Count > 0;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     _logger.Log("Unable to resume from last screen changed");
                 }
@@ -411,7 +411,7 @@ namespace WallpaperMagica
                             {
                                 _logger.Log("File not found: {0}", ex.Message);
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
                                 _logger.Log("Error loading image {0}", imagePath);
                             }
@@ -484,7 +484,7 @@ namespace WallpaperMagica
                                     }
                                 }
                             }
-                            catch (ImageTooSmallException ex)
+                            catch (ImageTooSmallException)
                             { }
                         }
 
@@ -501,7 +501,7 @@ namespace WallpaperMagica
                                     spanScreensUpdated.Add(screenToUpdate);
                                 }
                             }
-                            catch (ImageTooSmallException ex)
+                            catch (ImageTooSmallException)
                             {
                                 // An image that is too small during a refresh is dropped so the
                                 // screen gets a fresh one below.
@@ -606,7 +606,7 @@ namespace WallpaperMagica
                                                 break;
                                             }
                                         }
-                                        catch (ImageTooSmallException ex)
+                                        catch (ImageTooSmallException)
                                         { }
                                     }
 
@@ -626,14 +626,14 @@ namespace WallpaperMagica
                                             usedImagePaths.Add(imagePath);
                                             break;
                                         }
-                                        catch (ImageTooSmallException ex)
+                                        catch (ImageTooSmallException)
                                         {
                                             image.Dispose();
                                             image = null;
                                         }
                                     }
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
                                     _logger.Log("Error loading image {0}", imagePath);
                                 }
@@ -1207,11 +1207,11 @@ namespace WallpaperMagica
 
                     _loadedImages[source.Key] = analysis;
                 }
-                catch (IndexOutOfRangeException ex)
+                catch (IndexOutOfRangeException)
                 {
                     _logger.Log("ReloadImages IndexOutOfRange " + index.ToString());
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     badImages.Add(_loadedImages.ElementAt(index).Key);
                     _logger.Log("Error loading image {0}", _loadedImages.ElementAt(index).Value.ImagePath);
