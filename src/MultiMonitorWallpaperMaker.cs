@@ -1246,7 +1246,7 @@ namespace WallpaperMagica
         /// </summary>
         private List<ImageDestinationDescriptor> GetSpanningDestinationPositionsAndSizes(ScreenDescriptor screenDescriptor, Size imageSize, ImageAnalysis analysis)
         {
-            List<ImageDestinationDescriptor> ImagePositions = null;
+            List<ImageDestinationDescriptor> imagePositions = null;
 
             foreach (var spanScreen in SpanningScreens.FindAll(a => a.IncludedScreens.Contains(screenDescriptor.ScreenKey)))
             {
@@ -1270,7 +1270,7 @@ namespace WallpaperMagica
                 // right; the other axis may overflow only when span cropping is enabled.
                 if (spanScreen.Vertical ? (positions[0].Position.Height >= spanScreen.Dimensions.Height && (EnableSpanCropping || positions[0].Position.Width <= spanScreen.Dimensions.Width)) : (positions[0].Position.Width >= spanScreen.Dimensions.Width && (EnableSpanCropping || positions[0].Position.Height <= spanScreen.Dimensions.Height)))
                 {
-                    ImagePositions = new List<ImageDestinationDescriptor>();
+                    imagePositions = new List<ImageDestinationDescriptor>();
 
                     foreach (var position in positions)
                     {
@@ -1314,29 +1314,29 @@ namespace WallpaperMagica
                                     foundDescriptor = item;
                                     break;
                                 }
-                                }
-
-                                if (foundDescriptor != null)
-                                {
-                                    break;
-                                }
                             }
 
-                            // If no destination matches, Screen stays null; callers check the
-                            // screen key for null before using it.
-                            ImagePositions.Add(new ImageDestinationDescriptor()
+                            if (foundDescriptor != null)
                             {
-                                Screen = foundDescriptor,
-                                Position = position.Position,
-                                ClippingBounds = position.ClippingBounds
-                            });
+                                break;
+                            }
                         }
 
-                        break;
+                        // If no destination matches, Screen stays null; callers check the
+                        // screen key for null before using it.
+                        imagePositions.Add(new ImageDestinationDescriptor()
+                        {
+                            Screen = foundDescriptor,
+                            Position = position.Position,
+                            ClippingBounds = position.ClippingBounds
+                        });
                     }
-                }
 
-            return ImagePositions;
+                    break;
+                }
+            }
+
+            return imagePositions;
         }
 
         private List<string> _imagePaths;
