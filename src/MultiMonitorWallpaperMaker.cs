@@ -668,8 +668,8 @@ namespace WallpaperMagica
                             image.Height,
                             positions[0].Position.Width,
                             positions[0].Position.Height,
-                            Math.Round((float)positions[0].Position.Width / (float)image.Width * 100d, 2),
-                            Math.Round((float)positions[0].Position.Height / (float)image.Height * 100d, 2)));
+                            Math.Round((float)positions[0].Position.Width / image.Width * 100d, 2),
+                            Math.Round((float)positions[0].Position.Height / image.Height * 100d, 2)));
                     }
 
                     // Each destination is first filled with a background colour, then the image is
@@ -999,20 +999,20 @@ namespace WallpaperMagica
 
         /// <summary>
         /// Fits the image to the screen's first dimension and returns the size as (first, second)
-        /// dimension. The caller swaps the arguments and the result for tall screens, so here "x"
-        /// holds the second dimension and "y" the first.
+        /// dimension. The caller swaps the arguments and the result for tall screens, so there width
+        /// and height stand for the first and second dimension.
         /// </summary>
         private Size CalculateSize(int screenWidth, int screenHeight, int imageWidth, int imageHeight, bool allowCropAndStretch, decimal maxCrop)
         {
-            var zoomX = (float)screenWidth / (float)imageWidth;
-            var zoomY = (float)screenHeight / (float)imageHeight;
+            var zoomX = (float)screenWidth / imageWidth;
+            var zoomY = (float)screenHeight / imageHeight;
 
-            // Example: a 1920x1080 screen and a 1600x1000 image give zoomX 1.2, x = round(1000 *
-            // 1.2) = 1200, and crop = (1080 - 1200) / 1080, about -0.11.
-            int y = screenWidth;
-            int x = (int)Math.Round(imageHeight * zoomX);
+            // Example: a 1920x1080 screen and a 1600x1000 image give zoomX 1.2, height = round(1000
+            // * 1.2) = 1200, and crop = (1080 - 1200) / 1080, about -0.11.
+            int width = screenWidth;
+            int height = (int)Math.Round(imageHeight * zoomX);
 
-            var crop = (float)(screenHeight - x) / (float)screenHeight;
+            var crop = (float)(screenHeight - height) / screenHeight;
 
             // An image that needs more than MaxZoom just to fill the width is either skipped,
             // which throws ImageTooSmallException for the caller to catch, or drawn at MaxZoom and
@@ -1025,29 +1025,29 @@ namespace WallpaperMagica
                     throw new ImageTooSmallException();
                 }
 
-                y = (int)Math.Round((decimal)imageWidth * MaxZoom);
-                x = (int)Math.Round((decimal)imageHeight * MaxZoom);
+                width = (int)Math.Round(imageWidth * MaxZoom);
+                height = (int)Math.Round(imageHeight * MaxZoom);
             }
             else if (allowCropAndStretch && crop <= (float)MaxStretch && zoomY <= (float)MaxZoom)
             {
-                x = screenHeight;
+                height = screenHeight;
             }
             else
             {
                 // Next, try stretching the height by MaxStretch, fitting that height to the
                 // screen, and cropping the width instead. Example: with MaxStretch 0.1, a height
                 // of 1000 becomes 1100.
-                var stretchedHeight = imageHeight + (int)Math.Round((decimal)imageHeight * MaxStretch);
-                decimal previewZoom = (decimal)screenHeight / (decimal)stretchedHeight;
-                var zoomedWidth = (int)Math.Round((decimal)imageWidth * previewZoom);
-                var cropX = (decimal)(zoomedWidth - screenWidth) / (decimal)zoomedWidth;
+                var stretchedHeight = imageHeight + (int)Math.Round(imageHeight * MaxStretch);
+                decimal previewZoom = (decimal)screenHeight / stretchedHeight;
+                var zoomedWidth = (int)Math.Round(imageWidth * previewZoom);
+                var cropX = (decimal)(zoomedWidth - screenWidth) / zoomedWidth;
 
                 // The resulting width overflow, as a fraction of the zoomed width, must be within
                 // maxCrop, and the zoom must stay within MaxZoom.
                 if (allowCropAndStretch && cropX <= maxCrop && previewZoom <= (decimal)MaxZoom)
                 {
-                    x = screenHeight;
-                    y = (int)Math.Round(imageWidth * ((float)screenHeight / (float)stretchedHeight));
+                    height = screenHeight;
+                    width = (int)Math.Round(imageWidth * ((float)screenHeight / stretchedHeight));
                 }
                 else
                 {
@@ -1058,35 +1058,35 @@ namespace WallpaperMagica
                             // Enlarges the image so its width overshoots the screen by maxCrop,
                             // capped at MaxZoom. Example: width 1920 with maxCrop 0.1 targets 2112
                             // pixels.
-                            float magnifier = (float)(screenWidth + (int)Math.Round(screenWidth * (float)maxCrop)) / (float)imageWidth;
+                            float magnifier = (float)(screenWidth + (int)Math.Round(screenWidth * (float)maxCrop)) / imageWidth;
 
                             if ((decimal)magnifier > MaxZoom)
                             {
                                 magnifier = (float)MaxZoom;
                             }
 
-                            y = (int)Math.Round(imageWidth * magnifier);
-                            x = (int)Math.Round(imageHeight * magnifier);
+                            width = (int)Math.Round(imageWidth * magnifier);
+                            height = (int)Math.Round(imageHeight * magnifier);
                         }
 
                         if (AlwaysStretch)
                         {
                             // Stretches the second axis by MaxStretch, but never past MaxZoom of
                             // the original height.
-                            x = x + (int)Math.Round(x * MaxStretch);
+                            height = height + (int)Math.Round(height * MaxStretch);
 
                             var maxImageHeight = (int)Math.Round(imageHeight * MaxZoom);
 
-                            if (((decimal)x / (decimal)imageHeight) > MaxZoom && maxImageHeight < x)
+                            if (((decimal)height / imageHeight) > MaxZoom && maxImageHeight < height)
                             {
-                                x = maxImageHeight;
+                                height = maxImageHeight;
                             }
                         }
                     }
                 }
             }
 
-            return new Size(y, x);
+            return new Size(width, height);
         }
 
         /// <summary>
