@@ -355,12 +355,12 @@ namespace WallpaperMagica
                 screensToUpdate.Add(_screenToUpdate);
                 // Screens that share the chosen screen's image object are part of the same span,
                 // so they are redrawn and timestamped too.
-                foreach (string src in _loadedImages.Where(x => _loadedImages.ContainsKey(_screenToUpdate) && (x.Value == _loadedImages[_screenToUpdate]) && x.Key != _screenToUpdate).OrderBy(x => x.Key).Select(x => x.Key).ToList())
+                foreach (string sharingScreenKey in _loadedImages.Where(x => _loadedImages.ContainsKey(_screenToUpdate) && (x.Value == _loadedImages[_screenToUpdate]) && x.Key != _screenToUpdate).OrderBy(x => x.Key).Select(x => x.Key).ToList())
                 {
-                    if (AllScreens.Any(x => x.ScreenKey == src))
+                    if (AllScreens.Any(x => x.ScreenKey == sharingScreenKey))
                     {
-                        screensToUpdate.Add(src);
-                        _screenLastChanged[src] = DateTime.Now;
+                        screensToUpdate.Add(sharingScreenKey);
+                        _screenLastChanged[sharingScreenKey] = DateTime.Now;
                     }
                 }
             }
@@ -446,12 +446,12 @@ namespace WallpaperMagica
                                                 // Screens that used to share the old image with this
                                                 // screen are queued so they get a new image instead
                                                 // of keeping half of a span.
-                                                foreach (string src in _loadedImages.Where(x => _loadedImages.ContainsKey(positionScreenKey) && (x.Value == _loadedImages[positionScreenKey]) && x.Key != positionScreenKey).Select(x => x.Key).ToList())
+                                                foreach (string sharingScreenKey in _loadedImages.Where(x => _loadedImages.ContainsKey(positionScreenKey) && (x.Value == _loadedImages[positionScreenKey]) && x.Key != positionScreenKey).Select(x => x.Key).ToList())
                                                 {
-                                                    if (!screensToUpdate.Contains(src) && !spanScreensUpdated.Contains(src) && AllScreens.Any(x => x.ScreenKey == src))
+                                                    if (!screensToUpdate.Contains(sharingScreenKey) && !spanScreensUpdated.Contains(sharingScreenKey) && AllScreens.Any(x => x.ScreenKey == sharingScreenKey))
                                                     {
-                                                        screensToUpdate.Add(src);
-                                                        _screenLastChanged[src] = DateTime.Now;
+                                                        screensToUpdate.Add(sharingScreenKey);
+                                                        _screenLastChanged[sharingScreenKey] = DateTime.Now;
                                                     }
                                                 }
 
@@ -543,7 +543,6 @@ namespace WallpaperMagica
                                     // The analyzer returns its own Image, so the loaded file is
                                     // released right away.
                                     image.Dispose();
-                                    image = null;
                                     image = imageAnalysis.Image;
 
                                     if (EnableSpanning)
@@ -563,12 +562,12 @@ namespace WallpaperMagica
                                                     {
                                                         if (positionScreenKey != null)
                                                         {
-                                                            foreach (string src in _loadedImages.Where(x => _loadedImages.ContainsKey(positionScreenKey) && (x.Value == _loadedImages[positionScreenKey]) && x.Key != positionScreenKey).Select(x => x.Key).ToList())
+                                                            foreach (string sharingScreenKey in _loadedImages.Where(x => _loadedImages.ContainsKey(positionScreenKey) && (x.Value == _loadedImages[positionScreenKey]) && x.Key != positionScreenKey).Select(x => x.Key).ToList())
                                                             {
-                                                                if (!screensToUpdate.Contains(src) && !spanScreensUpdated.Contains(src) && AllScreens.Any(x => x.ScreenKey == src))
+                                                                if (!screensToUpdate.Contains(sharingScreenKey) && !spanScreensUpdated.Contains(sharingScreenKey) && AllScreens.Any(x => x.ScreenKey == sharingScreenKey))
                                                                 {
-                                                                    screensToUpdate.Add(src);
-                                                                    _screenLastChanged[src] = DateTime.Now;
+                                                                    screensToUpdate.Add(sharingScreenKey);
+                                                                    _screenLastChanged[sharingScreenKey] = DateTime.Now;
                                                                 }
                                                             }
 
@@ -678,7 +677,7 @@ namespace WallpaperMagica
                     {
                         bool hasDrawnEdge = false;
                         g.SetClip(pos.ClippingBounds);
-                        var updateScrenKey = pos.Screen.ScreenKey;
+                        var updateScreenKey = pos.Screen.ScreenKey;
                         if (pos.Position.Height < pos.Screen.Bounds.Height)
                         {
                             // With edge positioning, a solid top edge alone fills the gap with its
@@ -688,13 +687,13 @@ namespace WallpaperMagica
                             {
                                 g.FillRectangle(new SolidBrush(imageAnalysis.TopEdgeColor), pos.ClippingBounds);
                                 hasDrawnEdge = true;
-                                _logger.Log(string.Format("Move to bottom edge.  Screen {0} Background {1} Y={2}", updateScrenKey, imageAnalysis.TopEdgeColor, pos.Position.Y));
+                                _logger.Log(string.Format("Move to bottom edge.  Screen {0} Background {1} Y={2}", updateScreenKey, imageAnalysis.TopEdgeColor, pos.Position.Y));
                             }
                             else if (EnableEdgePositioning && imageAnalysis.BottomEdgeIsSolid && !imageAnalysis.TopEdgeIsSolid && (pos.Position.Width >= pos.Screen.Bounds.Width || imageAnalysis.LeftEdgeIsSolid || imageAnalysis.RightEdgeIsSolid))
                             {
                                 g.FillRectangle(new SolidBrush(imageAnalysis.BottomEdgeColor), pos.ClippingBounds);
                                 hasDrawnEdge = true;
-                                _logger.Log(string.Format("Move to top edge.  Screen {0} Background {1} Y={2}", updateScrenKey, imageAnalysis.BottomEdgeColor, pos.Position.Y));
+                                _logger.Log(string.Format("Move to top edge.  Screen {0} Background {1} Y={2}", updateScreenKey, imageAnalysis.BottomEdgeColor, pos.Position.Y));
                             }
                             else if (pos.Position.Width >= pos.Screen.Bounds.Width)
                             {
@@ -703,13 +702,13 @@ namespace WallpaperMagica
                                 if (AllowMultipleBackgroundColors && imageAnalysis.TopEdgeIsSolid && imageAnalysis.BottomEdgeIsSolid && imageAnalysis.TopEdgeColor.ToArgb() != imageAnalysis.BottomEdgeColor.ToArgb())
                                 {
                                     g.FillRectangle(new SolidBrush(imageAnalysis.TopBottomColor), pos.ClippingBounds);
-                                    _logger.Log("Screen " + updateScrenKey + " Background " + imageAnalysis.TopBottomColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background " + imageAnalysis.TopBottomColor.ToString());
 
                                     g.FillRectangle(new SolidBrush(imageAnalysis.TopEdgeColor), new Rectangle(pos.ClippingBounds.X, pos.ClippingBounds.Y, pos.ClippingBounds.Width, pos.ClippingBounds.Y + pos.Position.Y));
-                                    _logger.Log("Screen " + updateScrenKey + " Background (top) " + imageAnalysis.TopEdgeColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background (top) " + imageAnalysis.TopEdgeColor.ToString());
 
                                     g.FillRectangle(new SolidBrush(imageAnalysis.BottomEdgeColor), new Rectangle(pos.ClippingBounds.X, pos.Position.Y + pos.Position.Height, pos.ClippingBounds.Width, (pos.ClippingBounds.Y + pos.ClippingBounds.Height) - pos.Position.Y + pos.Position.Height));
-                                    _logger.Log("Screen " + updateScrenKey + " Background (bottom) " + imageAnalysis.BottomEdgeColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background (bottom) " + imageAnalysis.BottomEdgeColor.ToString());
                                 }
                                 else
                                 {
@@ -721,7 +720,7 @@ namespace WallpaperMagica
                                     }
 
                                     g.FillRectangle(new SolidBrush(bgColor), pos.ClippingBounds);
-                                    _logger.Log("Screen " + updateScrenKey + " Background " + imageAnalysis.TopBottomColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background " + imageAnalysis.TopBottomColor.ToString());
                                 }
 
                                 hasDrawnEdge = true;
@@ -734,26 +733,26 @@ namespace WallpaperMagica
                             {
                                 g.FillRectangle(new SolidBrush(imageAnalysis.LeftEdgeColor), pos.ClippingBounds);
                                 hasDrawnEdge = true;
-                                _logger.Log(string.Format("Move to right edge.  Screen {0} Background {1} X={2}", updateScrenKey, imageAnalysis.LeftEdgeColor, pos.Position.X));
+                                _logger.Log(string.Format("Move to right edge.  Screen {0} Background {1} X={2}", updateScreenKey, imageAnalysis.LeftEdgeColor, pos.Position.X));
                             }
                             else if (EnableEdgePositioning && imageAnalysis.RightEdgeIsSolid && !imageAnalysis.LeftEdgeIsSolid && (pos.Position.Height >= pos.Screen.Bounds.Height || imageAnalysis.TopEdgeIsSolid || imageAnalysis.BottomEdgeIsSolid))
                             {
                                 g.FillRectangle(new SolidBrush(imageAnalysis.RightEdgeColor), pos.ClippingBounds);
                                 hasDrawnEdge = true;
-                                _logger.Log(string.Format("Move to left edge.  Screen {0} Background {1} X={2}", updateScrenKey, imageAnalysis.RightEdgeColor, pos.Position.X));
+                                _logger.Log(string.Format("Move to left edge.  Screen {0} Background {1} X={2}", updateScreenKey, imageAnalysis.RightEdgeColor, pos.Position.X));
                             }
                             else if (pos.Position.Height >= pos.Screen.Bounds.Height)
                             {
                                 if (AllowMultipleBackgroundColors && imageAnalysis.LeftEdgeIsSolid && imageAnalysis.RightEdgeIsSolid && imageAnalysis.LeftEdgeColor.ToArgb() != imageAnalysis.RightEdgeColor.ToArgb())
                                 {
                                     g.FillRectangle(new SolidBrush(imageAnalysis.LeftRightColor), pos.ClippingBounds);
-                                    _logger.Log("Screen " + updateScrenKey + " Background " + imageAnalysis.LeftRightColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background " + imageAnalysis.LeftRightColor.ToString());
 
                                     g.FillRectangle(new SolidBrush(imageAnalysis.LeftEdgeColor), new Rectangle(pos.ClippingBounds.X, pos.ClippingBounds.Y, pos.Position.X - pos.ClippingBounds.X, pos.ClippingBounds.Height));
-                                    _logger.Log("Screen " + updateScrenKey + " Background (left) " + imageAnalysis.LeftEdgeColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background (left) " + imageAnalysis.LeftEdgeColor.ToString());
 
                                     g.FillRectangle(new SolidBrush(imageAnalysis.RightEdgeColor), new Rectangle(pos.Position.X + pos.Position.Width, pos.ClippingBounds.Y, (pos.ClippingBounds.X + pos.ClippingBounds.Width) - pos.Position.X + pos.Position.Width, pos.ClippingBounds.Height));
-                                    _logger.Log("Screen " + updateScrenKey + " Background (right) " + imageAnalysis.RightEdgeColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background (right) " + imageAnalysis.RightEdgeColor.ToString());
                                 }
                                 else
                                 {
@@ -765,7 +764,7 @@ namespace WallpaperMagica
                                     }
 
                                     g.FillRectangle(new SolidBrush(bgColor), pos.ClippingBounds);
-                                    _logger.Log("Screen " + updateScrenKey + " Background " + imageAnalysis.LeftRightColor.ToString());
+                                    _logger.Log("Screen " + updateScreenKey + " Background " + imageAnalysis.LeftRightColor.ToString());
                                 }
 
                                 hasDrawnEdge = true;
@@ -775,7 +774,7 @@ namespace WallpaperMagica
                         if (!hasDrawnEdge)
                         {
                             g.FillRectangle(new SolidBrush(imageAnalysis.BackgroundColor), pos.ClippingBounds);
-                            _logger.Log("Screen " + updateScrenKey + " Background " + imageAnalysis.BackgroundColor.ToString());
+                            _logger.Log("Screen " + updateScreenKey + " Background " + imageAnalysis.BackgroundColor.ToString());
                         }
 
                         g.InterpolationMode = ResizeMode == ResizeMode.Bicubic ? InterpolationMode.HighQualityBicubic : InterpolationMode.HighQualityBilinear;
@@ -1135,7 +1134,7 @@ namespace WallpaperMagica
                     {
                         index = index + 1;
 
-                        filePaths = fullList.GetRange(index, fullList.Count - index).ToList();
+                        filePaths = fullList.GetRange(index, fullList.Count - index);
 
                         // Files were skipped to resume, so an empty result must not count as "no
                         // usable images".
