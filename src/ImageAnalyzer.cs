@@ -41,11 +41,12 @@ namespace WallpaperMagica
                 // Edges are shrunk to (1 - NoiseReduction) of their length so scaling averages out
                 // noise. Width 1000 at 0.75 gives 250 samples. Zero or negative divisors keep one
                 // sample.
-                decimal noiseDivisor = (decimal.One - NoiseReduction);
+                decimal noiseDivisor = decimal.One - NoiseReduction;
                 if (noiseDivisor > decimal.Zero)
                 {
-                    leftRightSize = (int)((decimal)bmp.Width * noiseDivisor);
-                    topBottomSize = (int)((decimal)bmp.Height * noiseDivisor); if (leftRightSize < 1) leftRightSize = 1;
+                    leftRightSize = (int)(bmp.Width * noiseDivisor);
+                    topBottomSize = (int)(bmp.Height * noiseDivisor);
+                    if (leftRightSize < 1) leftRightSize = 1;
                     if (topBottomSize < 1) topBottomSize = 1;
                 }
                 leftEdge = new Bitmap(1, topBottomSize);
@@ -89,13 +90,13 @@ namespace WallpaperMagica
 
                 // Vertical edges hold topBottomSize samples, horizontal ones leftRightSize; each
                 // loop needs its own bound.
-                for (int x = 0; x < topBottomSize; x++)
+                for (int y = 0; y < topBottomSize; y++)
                 {
-                    Color lc = leftEdge.GetPixel(0, x);
+                    Color lc = leftEdge.GetPixel(0, y);
                     left.AddColor(lc);
                     all.AddColor(lc);
                     allLeftRight.AddColor(lc);
-                    Color rc = rightEdge.GetPixel(0, x);
+                    Color rc = rightEdge.GetPixel(0, y);
                     right.AddColor(rc);
                     all.AddColor(rc);
                     allLeftRight.AddColor(rc);
@@ -115,27 +116,27 @@ namespace WallpaperMagica
 
                 // Ranges on the left that match one on the right are gathered so both vertical
                 // edges can share a colour. A range matching several is added several times.
-                var corners = new ColorRangeCollection(ColorThreshold);
+                var leftRightMatches = new ColorRangeCollection(ColorThreshold);
                 foreach (var crLeft in left)
                 {
                     foreach (var crRight in right)
                     {
                         if (crLeft.CompareColor(crRight.Color))
                         {
-                            corners.AddColorRange(crLeft);
-                            corners.AddColorRange(crRight);
+                            leftRightMatches.AddColorRange(crLeft);
+                            leftRightMatches.AddColorRange(crRight);
                         }
                     }
                 }
-                var corners2 = new ColorRangeCollection(ColorThreshold);
+                var topBottomMatches = new ColorRangeCollection(ColorThreshold);
                 foreach (var crTop in top)
                 {
                     foreach (var crBottom in bottom)
                     {
                         if (crTop.CompareColor(crBottom.Color))
                         {
-                            corners2.AddColorRange(crTop);
-                            corners2.AddColorRange(crBottom);
+                            topBottomMatches.AddColorRange(crTop);
+                            topBottomMatches.AddColorRange(crBottom);
                         }
                     }
                 }
@@ -147,32 +148,32 @@ namespace WallpaperMagica
                 var biggestFromBottom = bottom.OrderByDescending(x => x.Count).First();
                 // Null when no left range matches any right range; each edge then keeps its own
                 // biggest colour.
-                var biggestCornerColor = corners.OrderByDescending(x => x.Count).FirstOrDefault();
-                var biggestCornerColor2 = corners2.OrderByDescending(x => x.Count).FirstOrDefault();
+                var biggestLeftRightMatch = leftRightMatches.OrderByDescending(x => x.Count).FirstOrDefault();
+                var biggestTopBottomMatch = topBottomMatches.OrderByDescending(x => x.Count).FirstOrDefault();
                 var ia = new ImageAnalysis() { Image = bmp };
                 ia.BackgroundColor = all.OrderByDescending(x => x.Count).First().Color;
 
                 ia.LeftEdgeIsSolid = GetIsSolid(left);
-                Color clc = biggestFromLeft.Color;
+                Color leftColor = biggestFromLeft.Color;
                 // A shared colour wins over the edge's own, so both sides of the picture fill with
                 // the same background.
-                if (biggestCornerColor != null) clc = biggestCornerColor.Color;
-                ia.LeftEdgeColor = clc;
+                if (biggestLeftRightMatch != null) leftColor = biggestLeftRightMatch.Color;
+                ia.LeftEdgeColor = leftColor;
 
                 ia.TopEdgeIsSolid = GetIsSolid(top);
-                Color ctc = biggestFromTop.Color;
-                if (biggestCornerColor2 != null) ctc = biggestCornerColor2.Color;
-                ia.TopEdgeColor = ctc;
+                Color topColor = biggestFromTop.Color;
+                if (biggestTopBottomMatch != null) topColor = biggestTopBottomMatch.Color;
+                ia.TopEdgeColor = topColor;
 
                 ia.RightEdgeIsSolid = GetIsSolid(right);
-                Color crc = biggestFromRight.Color;
-                if (biggestCornerColor != null) crc = biggestCornerColor.Color;
-                ia.RightEdgeColor = crc;
+                Color rightColor = biggestFromRight.Color;
+                if (biggestLeftRightMatch != null) rightColor = biggestLeftRightMatch.Color;
+                ia.RightEdgeColor = rightColor;
 
                 ia.BottomEdgeIsSolid = GetIsSolid(bottom);
-                Color cbc = biggestFromBottom.Color;
-                if (biggestCornerColor2 != null) cbc = biggestCornerColor2.Color;
-                ia.BottomEdgeColor = cbc;
+                Color bottomColor = biggestFromBottom.Color;
+                if (biggestTopBottomMatch != null) bottomColor = biggestTopBottomMatch.Color;
+                ia.BottomEdgeColor = bottomColor;
 
                 ia.LeftRightColor = allLeftRight.OrderByDescending(x => x.Count).First().Color;
                 ia.TopBottomColor = allTopBottom.OrderByDescending(x => x.Count).First().Color;
@@ -223,13 +224,13 @@ namespace WallpaperMagica
         /// </summary>
         private bool GetIsSolid(ColorRangeCollection crc)
         {
-            var cr = crc.OrderByDescending(x => x.Count).ToList().First();
+            var cr = crc.OrderByDescending(x => x.Count).First();
             var total = crc.Sum(x => x.Count);
-            var percent = (decimal)cr.Count * SolidEdgeBypass;
+            var weightedCount = cr.Count * SolidEdgeBypass;
             var other = total - cr.Count;
             // A single range is always solid, whatever the bypass.
             if (other == 0) return true;
-            return percent > other;
+            return weightedCount > other;
         }
     }
 }
