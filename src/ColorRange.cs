@@ -37,10 +37,10 @@ namespace WallpaperMagica
             get {
                 // Integer division truncates each channel. The list is never empty, because the
                 // constructor adds the seed.
-                int sumr = _colors.Sum(x => x.R) / _colors.Count;
-                int sumg = _colors.Sum(x => x.G) / _colors.Count;
-                int sumb =  _colors.Sum(x => x.B) / _colors.Count;
-            return Color.FromArgb(sumr, sumg, sumb);
+                int averageRed = _colors.Sum(x => x.R) / _colors.Count;
+                int averageGreen = _colors.Sum(x => x.G) / _colors.Count;
+                int averageBlue = _colors.Sum(x => x.B) / _colors.Count;
+                return Color.FromArgb(averageRed, averageGreen, averageBlue);
             }
         }
         public List<Color> Colors
@@ -91,7 +91,7 @@ namespace WallpaperMagica
             bool contains = false;
             // The Euclidean RGB distance must be at most threshold * 100, a different scale from
             // Min/Max. For example, 0.1 allows a distance of 10.
-            if((decimal)Math.Sqrt(Math.Pow(((int)c.R) - (_color.R), 2) + Math.Pow((((int)c.G) - (_color.G)), 2) + Math.Pow((((int)c.B) - (_color.B)), 2)) <= _threshold * 100)
+            if((decimal)Math.Sqrt(Math.Pow(c.R - _color.R, 2) + Math.Pow(c.G - _color.G, 2) + Math.Pow(c.B - _color.B, 2)) <= _threshold * 100)
             {
                 contains = true;
             }

@@ -35,9 +35,9 @@ namespace WallpaperMagica
         public void AddColorRange(ColorRange colorRange)
         {
             bool contains = false;
-            foreach (var _colorRange in this)
+            foreach (var existingRange in this)
             {
-                contains = _colorRange.MergeIfColorIsWithinRange(colorRange);
+                contains = existingRange.MergeIfColorIsWithinRange(colorRange);
                 if (contains)
                 {
                     break;
@@ -48,12 +48,12 @@ namespace WallpaperMagica
                 // The incoming range's first colour becomes the new seed. Its colours are copied
                 // into a new list rather than sharing the original. Colors[0] always exists,
                 // because the ColorRange constructor adds one.
-                ColorRange mergedColor = new ColorRange(colorRange.Colors[0], _threshold);
+                ColorRange copiedRange = new ColorRange(colorRange.Colors[0], _threshold);
                 for (int i = 1; i < colorRange.Count; i++)
                 {
-                    mergedColor.Colors.Add(colorRange.Colors[i]);
+                    copiedRange.Colors.Add(colorRange.Colors[i]);
                 }
-                this.Add(mergedColor);
+                this.Add(copiedRange);
             }
         }
 
