@@ -121,8 +121,7 @@ namespace WallpaperMagica
                     List<Rectangle> adjustedRects = new List<Rectangle>();
                     foreach (var r in rects)
                     {
-                        var adjustedRect = GetOffestRectangle(r, desktopRect);
-                        adjustedRects.Add(adjustedRect);
+                        adjustedRects.Add(GetOffsetRectangle(r, desktopRect));
                     }
 
                     rects = adjustedRects.ToArray();
@@ -133,7 +132,7 @@ namespace WallpaperMagica
             return rects;
         }
 
-        private Rectangle GetOffestRectangle(Rectangle r, Rectangle desktopRect)
+        private Rectangle GetOffsetRectangle(Rectangle r, Rectangle desktopRect)
         {
             return new Rectangle()
             {
@@ -167,8 +166,7 @@ namespace WallpaperMagica
             var width = maxRight - minLeft;
             var height = maxBottom - minTop;
 
-            var result = new Rectangle(minLeft, minTop, width, height);
-            return result;
+            return new Rectangle(minLeft, minTop, width, height);
         }
     }
 }
