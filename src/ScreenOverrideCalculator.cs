@@ -82,29 +82,28 @@ namespace WallpaperMagica
             foreach (var seg in segments)
             {
                 var factors = seg.Split('/');
-                List<int> ones = new List<int>();
+                List<int> factorValues = new List<int>();
                 foreach (var factor in factors)
                 {
-                    var val = this.Parse(factor);
-                    ones.Add(val);
+                    factorValues.Add(this.Parse(factor));
                 }
 
-                int? product = null;
-                foreach (var one in ones)
+                int? quotient = null;
+                foreach (var factorValue in factorValues)
                 {
-                    if(!product.HasValue)
+                    if(!quotient.HasValue)
                     {
-                        product = one;
+                        quotient = factorValue;
                     }
                     else
                     {
-                        product = product / one;
+                        quotient = quotient / factorValue;
                     }
                 }
 
-                if (product.HasValue)
+                if (quotient.HasValue)
                 {
-                    segmentResults.Add(product.Value);
+                    segmentResults.Add(quotient.Value);
                 }
                 else
                 {
@@ -141,30 +140,30 @@ namespace WallpaperMagica
         /// A token that is not a number must be x, y, w or h followed by a screen index; an unknown
         /// letter yields 0 and a bad index throws.
         /// </summary>
-        private int Parse(string n)
+        private int Parse(string token)
         {
-            int segmentResult;
-            if(!int.TryParse(n,out segmentResult))
+            int value;
+            if(!int.TryParse(token,out value))
             {
-                var screenNumber = int.Parse(n.Substring(1,n.Length - 1));
-                switch(n[0])
+                var screenNumber = int.Parse(token.Substring(1,token.Length - 1));
+                switch(token[0])
                 {
                     case 'x':
-                        segmentResult = _allScreens[screenNumber].X;
+                        value = _allScreens[screenNumber].X;
                         break;
                     case 'y':
-                        segmentResult = _allScreens[screenNumber].Y;
+                        value = _allScreens[screenNumber].Y;
                         break;
                     case 'w':
-                        segmentResult = _allScreens[screenNumber].Width;
+                        value = _allScreens[screenNumber].Width;
                         break;
                     case 'h':
-                        segmentResult = _allScreens[screenNumber].Height;
+                        value = _allScreens[screenNumber].Height;
                         break;
                 }
             }
 
-            return segmentResult;
+            return value;
         }
 
 
