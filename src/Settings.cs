@@ -33,16 +33,16 @@ namespace WallpaperMagica
         /// </summary>
         public List<SpanningScreen> GetSpanningScreens(string overrideString)
         {
-            List<SpanningScreen> horizontalRects;
+            List<SpanningScreen> spanningScreens;
 
             if (!string.IsNullOrWhiteSpace(overrideString))
-                horizontalRects = GetSpanningOverrides(overrideString);
+                spanningScreens = GetSpanningOverrides(overrideString);
             else
-                horizontalRects = CalculateSpanningScreens();
+                spanningScreens = CalculateSpanningScreens();
 
-            horizontalRects = horizontalRects.OrderByDescending(a => !a.Vertical ? a.Dimensions.Width : a.Dimensions.Height).ToList();
+            spanningScreens = spanningScreens.OrderByDescending(a => !a.Vertical ? a.Dimensions.Width : a.Dimensions.Height).ToList();
 
-            return horizontalRects;
+            return spanningScreens;
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace WallpaperMagica
 
             foreach (ScreenDescriptor referenceScreen in AllScreens)
             {
-                ScreenDescriptor horizontalReferenceScreen = referenceScreen;
+                ScreenDescriptor lastScreenInRun = referenceScreen;
                 List<ScreenDescriptor> rightSpanScreens = new List<ScreenDescriptor>();
                 rightSpanScreens.Add(referenceScreen);
 
@@ -68,7 +68,7 @@ namespace WallpaperMagica
                     ScreenDescriptor addtlScreen = addtlScreens.ElementAt(i);
                     // Adjacency is tested against the last screen added, so the run grows as a
                     // chain rather than around the starting screen.
-                    ScreenAdjacencyChecker adjacencyChecker = new ScreenAdjacencyChecker(horizontalReferenceScreen.Bounds, addtlScreen.Bounds);
+                    ScreenAdjacencyChecker adjacencyChecker = new ScreenAdjacencyChecker(lastScreenInRun.Bounds, addtlScreen.Bounds);
                     if (adjacencyChecker.IsRightAdjacent)
                     {
                         rightSpanScreens.Add(addtlScreen);
@@ -104,14 +104,14 @@ namespace WallpaperMagica
                         addtlScreens = AllScreens.Where(a => !rightSpanScreens.Contains(a)).ToList();
                         i = -1;
 
-                        horizontalReferenceScreen = addtlScreen;
+                        lastScreenInRun = addtlScreen;
                     }
                 }
 
                 // The downward walk mirrors the rightward one with the axes swapped. The shared
                 // column runs from the rightmost left edge to the leftmost right edge, and heights
                 // are summed.
-                horizontalReferenceScreen = referenceScreen;
+                lastScreenInRun = referenceScreen;
                 List<ScreenDescriptor> downSpanScreens = new List<ScreenDescriptor>();
                 downSpanScreens.Add(referenceScreen);
                 addtlScreens = AllScreens.Where(x => !downSpanScreens.Contains(x)).ToList();
@@ -119,7 +119,7 @@ namespace WallpaperMagica
                 for (int i = 0; i < addtlScreens.Count; i++)
                 {
                     ScreenDescriptor addtlScreen = addtlScreens.ElementAt(i);
-                    ScreenAdjacencyChecker adjacencyChecker = new ScreenAdjacencyChecker(horizontalReferenceScreen.Bounds, addtlScreen.Bounds);
+                    ScreenAdjacencyChecker adjacencyChecker = new ScreenAdjacencyChecker(lastScreenInRun.Bounds, addtlScreen.Bounds);
                     if (adjacencyChecker.IsBottomAdjacent)
                     {
                         downSpanScreens.Add(addtlScreen);
@@ -147,7 +147,7 @@ namespace WallpaperMagica
 
                         addtlScreens = AllScreens.Where(a => !downSpanScreens.Contains(a)).ToList();
                         i = -1;
-                        horizontalReferenceScreen = addtlScreen;
+                        lastScreenInRun = addtlScreen;
                     }
                 }
             }
@@ -265,9 +265,9 @@ namespace WallpaperMagica
 
                     _logger.Log(command);
 
-                    string[] p = command.Split(new[] { ' ' }, 2);
-                    if (p.Length > 1)
-                        System.Diagnostics.Process.Start(p[0], p[1]);
+                    string[] parts = command.Split(new[] { ' ' }, 2);
+                    if (parts.Length > 1)
+                        System.Diagnostics.Process.Start(parts[0], parts[1]);
                     else
                         System.Diagnostics.Process.Start(command);
                 }
