@@ -260,13 +260,10 @@ namespace WallpaperMagica
 
 				// Get updated screen configuration
 				_realScreens = _screenGetter.GetScreens();
-				var ScreensOverride = _settings.ScreensOverride;
-				var AllScreens = _screenCalc.GetScreens(ScreensOverride, _realScreens);
-				_desktopMaker.AllScreens = AllScreens;
-				_spanningCalc.AllScreens = AllScreens;
-				var SpanningOverride = _settings.SpanningOverride;
-				var SpanningScreens = _spanningCalc.GetSpanningScreens(SpanningOverride);
-				_desktopMaker.SpanningScreens = SpanningScreens;
+				var allScreens = _screenCalc.GetScreens(_settings.ScreensOverride, _realScreens);
+				_desktopMaker.AllScreens = allScreens;
+				_spanningCalc.AllScreens = allScreens;
+				_desktopMaker.SpanningScreens = _spanningCalc.GetSpanningScreens(_settings.SpanningOverride);
 
 				RefreshDesktop();
 			}
@@ -922,13 +919,10 @@ namespace WallpaperMagica
 
 				// Calculate new screens
 				_realScreens = _screenGetter.GetScreens(); // This is only necessary to calculate positions for night mode. The rest come from the Desktop Maker.
-				var ScreensOverride = _settings.ScreensOverride;
-				var AllScreens = _screenCalc.GetScreens(ScreensOverride, _realScreens);
-				_desktopMaker.AllScreens = AllScreens;
-				_spanningCalc.AllScreens = AllScreens;
-				var SpanningOverride = _settings.SpanningOverride;
-				var SpanningScreens = _spanningCalc.GetSpanningScreens(SpanningOverride);
-				_desktopMaker.SpanningScreens = SpanningScreens;
+				var allScreens = _screenCalc.GetScreens(_settings.ScreensOverride, _realScreens);
+				_desktopMaker.AllScreens = allScreens;
+				_spanningCalc.AllScreens = allScreens;
+				_desktopMaker.SpanningScreens = _spanningCalc.GetSpanningScreens(_settings.SpanningOverride);
 			}
 			catch (ArgumentException ex)
 			{
