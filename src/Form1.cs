@@ -1041,16 +1041,16 @@ namespace WallpaperMagica
 						// stored under key 1. Entries that do not parse are skipped and keep the
 						// base multiplier. Example: "50|20" dims screen index 1 to 0.5 and index 2
 						// to 0.2, while index 0 uses the base multiplier.
-						var MultiplierOverride = new Dictionary<int, float>();
+						var multiplierOverrides = new Dictionary<int, float>();
 						if (_settings.AdditionalNightModeMultipliers != null)
 						{
-							var mos = _settings.AdditionalNightModeMultipliers.Split('|');
-							for (var i = 0; i < mos.Length; i++)
+							var percents = _settings.AdditionalNightModeMultipliers.Split('|');
+							for (var i = 0; i < percents.Length; i++)
 							{
-								float mo;
-								if (float.TryParse(mos[i], out mo))
+								float percent;
+								if (float.TryParse(percents[i], out percent))
 								{
-									MultiplierOverride[i + 1] = mo / 100f;
+									multiplierOverrides[i + 1] = percent / 100f;
 								}
 							}
 						}
@@ -1059,27 +1059,27 @@ namespace WallpaperMagica
 						// why _realScreens is kept up to date.
 						for (var ri = 0; ri < _realScreens.Length; ri++)
 						{
-							var Screen = _realScreens[ri];
-							float NightModeMultiplier = (float)_settings.NightModeMultiplier;
-							if (MultiplierOverride.ContainsKey(ri))
+							var screen = _realScreens[ri];
+							float multiplier = (float)_settings.NightModeMultiplier;
+							if (multiplierOverrides.ContainsKey(ri))
 							{
-								NightModeMultiplier = MultiplierOverride[ri];
+								multiplier = multiplierOverrides[ri];
 							}
 
 							// Scales R, G and B by the multiplier and leaves alpha unchanged. A
 							// multiplier of 0.15 turns 200 into 30.
 							ColorMatrix colorMatrix = new ColorMatrix(new float[][] {
-								new float[] { NightModeMultiplier, 0f, 0f, 0f, 0f },
-								new float[] { 0f, NightModeMultiplier, 0f, 0f, 0f },
-								new float[] { 0f, 0f, NightModeMultiplier, 0f, 0f },
+								new float[] { multiplier, 0f, 0f, 0f, 0f },
+								new float[] { 0f, multiplier, 0f, 0f, 0f },
+								new float[] { 0f, 0f, multiplier, 0f, 0f },
 								new float[] { 0f, 0f, 0f, 1f, 0f },
 								new float[] { 0f, 0f, 0f, 0f, 1f }
 							});
 							ImageAttributes imageAttributes = new ImageAttributes();
 							imageAttributes.SetColorMatrix(colorMatrix);
 
-							var Desktops = _screenCalc.GetScreens(null, new[] { Screen })[0].Destinations;
-							foreach (var destinationRect in Desktops)
+							var destinations = _screenCalc.GetScreens(null, new[] { screen })[0].Destinations;
+							foreach (var destinationRect in destinations)
 							{
 								// A negative coordinate counts back from the far edge of the
 								// combined image. Example: an X of -1920 on a 5760-wide image
@@ -1126,10 +1126,10 @@ namespace WallpaperMagica
 				}
 
 				// Memory usage
-				long MemorySize = GC.GetTotalMemory(_settings.ForceGarbageCollection);
-				long MemorySize2 = Process.GetCurrentProcess().PrivateMemorySize64;
-				double D = 1024 * 1024;
-				Log(string.Format("Managed: {0:0.0} MB  Private: {1:0.0} MB", MemorySize / D, MemorySize2 / D));
+				long managedMemory = GC.GetTotalMemory(_settings.ForceGarbageCollection);
+				long privateMemory = Process.GetCurrentProcess().PrivateMemorySize64;
+				double megabyte = 1024 * 1024;
+				Log(string.Format("Managed: {0:0.0} MB  Private: {1:0.0} MB", managedMemory / megabyte, privateMemory / megabyte));
 
 				// The countdown restarts only after a real change. A refresh leaves the remaining
 				// time as it is.
@@ -1200,22 +1200,22 @@ namespace WallpaperMagica
 			try
 			{
 				var now = DateTime.Now;
-				DateTime? NightModeStart = null;
-				DateTime? NightModeEnd = null;
+				DateTime? nightModeStart = null;
+				DateTime? nightModeEnd = null;
 				if (_nightModeStartTime != null)
 				{
-					NightModeStart = now.Date.Add(((DateTime)_nightModeStartTime).TimeOfDay);
+					nightModeStart = now.Date.Add(((DateTime)_nightModeStartTime).TimeOfDay);
 				}
 				if (_nightModeEndTime != null)
 				{
-					NightModeEnd = now.Date.Add(((DateTime)_nightModeEndTime).TimeOfDay);
+					nightModeEnd = now.Date.Add(((DateTime)_nightModeEndTime).TimeOfDay);
 				}
 				// Without both bounds there is no window to wait for, so the last change is
 				// stamped now. That stops the moves below from treating an earlier boundary as not
 				// yet acted on.
 				if (_lastNightModeChange == null)
 				{
-					if (NightModeStart != null && NightModeEnd != null)
+					if (nightModeStart != null && nightModeEnd != null)
 					{
 						// Do nothing
 					}
@@ -1224,72 +1224,72 @@ namespace WallpaperMagica
 						_lastNightModeChange = now;
 					}
 				}
-				if (NightModeStart != null && NightModeEnd != null)
+				if (nightModeStart != null && nightModeEnd != null)
 				{
 					// An end earlier in the day than the start marks a window that crosses
 					// midnight. Before today's end time we are still inside last night's window,
 					// so the start moves back one day. Example: with 22:00 to 06:00 at 02:00, the
 					// start becomes yesterday 22:00.
-					if (NightModeStart > NightModeEnd)
+					if (nightModeStart > nightModeEnd)
 					{
-						if (now < NightModeEnd)
+						if (now < nightModeEnd)
 						{
-							NightModeStart = ((DateTime)NightModeStart).AddDays(-1);
+							nightModeStart = ((DateTime)nightModeStart).AddDays(-1);
 						}
 					}
 				}
 				// A boundary already passed at or before the last toggle, manual or scheduled,
 				// moves to the next day. This keeps a manual override from being undone by the
 				// same boundary on the next tick.
-				if (NightModeStart != null)
+				if (nightModeStart != null)
 				{
-					if (_lastNightModeChange > NightModeStart)
+					if (_lastNightModeChange > nightModeStart)
 					{
-						NightModeStart = ((DateTime)NightModeStart).AddDays(1);
+						nightModeStart = ((DateTime)nightModeStart).AddDays(1);
 					}
 				}
-				if (NightModeEnd != null)
+				if (nightModeEnd != null)
 				{
-					if (_lastNightModeChange > NightModeEnd)
+					if (_lastNightModeChange > nightModeEnd)
 					{
-						NightModeEnd = ((DateTime)NightModeEnd).AddDays(1);
+						nightModeEnd = ((DateTime)nightModeEnd).AddDays(1);
 					}
 				}
 				// Once the whole window for today has ended, the next window opens on the
 				// following day.
-				if (NightModeStart != null && NightModeEnd != null)
+				if (nightModeStart != null && nightModeEnd != null)
 				{
-					if (now > NightModeEnd)
+					if (now > nightModeEnd)
 					{
-						if (NightModeEnd > NightModeStart)
+						if (nightModeEnd > nightModeStart)
 						{
-							NightModeStart = ((DateTime)NightModeStart).AddDays(1);
+							nightModeStart = ((DateTime)nightModeStart).AddDays(1);
 						}
 					}
 				}
 				// Once inside a window that crosses midnight, its end falls on the following day.
-				if (NightModeEnd != null && NightModeStart != null)
+				if (nightModeEnd != null && nightModeStart != null)
 				{
-					if (now > NightModeStart)
+					if (now > nightModeStart)
 					{
-						if (NightModeStart > NightModeEnd)
+						if (nightModeStart > nightModeEnd)
 						{
-							NightModeEnd = ((DateTime)NightModeEnd).AddDays(1);
+							nightModeEnd = ((DateTime)nightModeEnd).AddDays(1);
 						}
 					}
 				}
 				// Turns on only when the start has passed and the end, if any, is still ahead.
 				// Turns off under the mirror rule, so each boundary toggles at most once.
-				if (NightModeStart != null && !EnableNightMode && NightModeStart < now)
+				if (nightModeStart != null && !EnableNightMode && nightModeStart < now)
 				{
-					if (NightModeEnd == null || NightModeEnd > now)
+					if (nightModeEnd == null || nightModeEnd > now)
 					{
 						ToggleNightMode();
 					}
 				}
-				if (NightModeEnd != null && EnableNightMode && NightModeEnd < now)
+				if (nightModeEnd != null && EnableNightMode && nightModeEnd < now)
 				{
-					if (NightModeStart == null || NightModeStart > now)
+					if (nightModeStart == null || nightModeStart > now)
 					{
 						ToggleNightMode();
 					}
