@@ -63,7 +63,7 @@ namespace WallpaperMagica
 				uxPathsGrid.CellClick += uxPathsGrid_CellClick;
 
 				// make extra sure double buffering is set
-				uxCurrentImage.Paint += uxPicture_Paint;
+				uxCurrentImage.Paint += uxCurrentImage_Paint;
 				// DoubleBuffered is protected on Panel, so reflection sets it to stop the preview
 				// flickering.
 				typeof(Panel).GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uxCurrentImage, true, null);
@@ -290,7 +290,7 @@ namespace WallpaperMagica
 			}
 		}
 
-		private void uxPicture_Paint(object sender, PaintEventArgs e)
+		private void uxCurrentImage_Paint(object sender, PaintEventArgs e)
 		{
 			try
 			{
@@ -311,8 +311,8 @@ namespace WallpaperMagica
 					var x = sz.Width;
 					var y = sz.Height;
 
-					wScale = (double)sz.Width / (double)width;
-					hScale = (double)sz.Height / (double)height;
+					wScale = (double)sz.Width / width;
+					hScale = (double)sz.Height / height;
 
 					if (hScale < wScale)
 					{
@@ -855,12 +855,12 @@ namespace WallpaperMagica
 				// Distinct on PathGridData compares references, so duplicate text is removed only
 				// by the Distinct in LoadSettings.
 				var newPaths = _pathGridBindingList.Distinct().Select(x => x.Value.Trim()).ToList();
-				var pathloaded = false;
+				var pathsChanged = false;
 				// Paths are handed over only when the set differs. Reassigning the same list would
 				// make the maker reload folders for nothing.
 				if (oldPaths == null || (oldPaths.Count != newPaths.Count))
 				{
-					pathloaded = true;
+					pathsChanged = true;
 				}
 				else
 				{
@@ -868,12 +868,12 @@ namespace WallpaperMagica
 					{
 						if (oldPaths == null || !oldPaths.Contains(path))
 						{
-							pathloaded = true;
+							pathsChanged = true;
 							break;
 						}
 					}
 				}
-				if (pathloaded)
+				if (pathsChanged)
 				{
 					_desktopMaker.ImagePaths = newPaths;
 				}
@@ -1355,12 +1355,12 @@ namespace WallpaperMagica
 				// leaves nothing changed.
 				foreach (var screen in _spanningCalc.AllScreens)
 				{
-					using (var sfDialog = new OpenFileDialog())
+					using (var ofDialog = new OpenFileDialog())
 					{
-						sfDialog.Title = "Select the image to use on screen " + screen.ScreenKey + ".";
-						if (sfDialog.ShowDialog() == DialogResult.OK)
+						ofDialog.Title = "Select the image to use on screen " + screen.ScreenKey + ".";
+						if (ofDialog.ShowDialog() == DialogResult.OK)
 						{
-							loadedImages.Add(screen.ScreenKey, sfDialog.FileName);
+							loadedImages.Add(screen.ScreenKey, ofDialog.FileName);
 						}
 						else
 						{
